@@ -1,0 +1,5 @@
+-- A lookup statement: its SQL (values as @NAME parameters) and its comma-separated key columns.
+CREATE TABLE IF NOT EXISTS LOOKUP_STMT (STMT TEXT PRIMARY KEY, SQL TEXT NOT NULL, KEYS TEXT NOT NULL DEFAULT '');
+-- The filter fields of a statement, shown in this order.
+CREATE TABLE IF NOT EXISTS LOOKUP_PARAM (STMT TEXT NOT NULL, NAME TEXT NOT NULL, LABEL TEXT NOT NULL, ORD INTEGER NOT NULL DEFAULT 0,
+  PRIMARY KEY (STMT, NAME));
