@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Data;
 using System.Web.UI.WebControls;
-using IBatisNet.Common.Utilities;
 using CoreNET.Common.Base;
 using CoreNET.Common.UI;
 using CoreNET.Common.UI.Utility;
@@ -87,9 +86,9 @@ public partial class LookUpMulti : System.Web.UI.Page
             
             // session("LOOKUPROW") ==> fill checkbox based on selectedItem
             // look at"uchk_Pilih_CheckedChanged()",action if checkbox.checked changed
-            // get back index row from checkbox.ToolTip, checkbox.ToolTip = row.DataItemIndex
+            // get back index row from checkbox.ToolTip, checkbox.ToolTip = row.RowIndex
             ArrayList listGrid = new ArrayList();
-            for (int i=0; i < dt.Rows.Count ; i++)
+            for (int i=0; i < ugvw_LookUp.Rows.Count ; i++)
             {
                 
                 BaseParameter param = new BaseParameter();
@@ -249,7 +248,7 @@ public partial class LookUpMulti : System.Web.UI.Page
                 e.Row.Attributes.Add("onmouseover", "this.style.backgroundColor='SkyBlue'");
                 e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor='White'");
                 CheckBox select = (CheckBox)(e.Row.FindControl("uchk_Pilih"));
-                String rowInd = e.Row.DataItemIndex + "";
+                String rowInd = e.Row.RowIndex + "";
                 select.ToolTip = rowInd;
             }
         }

@@ -59,9 +59,9 @@ public class Browser
         return Html = response.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
     }
 
-    // The name of the first input whose tag matches the pattern.
-    public string Name(string pattern)
+    // The name of the n-th input whose tag matches the pattern.
+    public string Name(string pattern, int n = 0)
     {
-        return Regex.Match(Html, "<input[^>]*" + pattern + "[^>]*>").Value.Split("name=\"")[1].Split('"')[0];
+        return Regex.Matches(Html, "<input[^>]*" + pattern + "[^>]*>")[n].Value.Split("name=\"")[1].Split('"')[0];
     }
 }

@@ -2,7 +2,7 @@ using Xunit;
 
 public class LookUpTests
 {
-    private const string Url = "LookUp.aspx?stmt=ITEM&PARC_GRP=G1&RET1=2&PKRET2=0";
+    private const string Url = "LookUp.aspx?stmt=ITEM&PARC_GRP=G1&RET1=1&PKRET2=0";
 
     [Fact]
     public void ListsFixedAndFilteredRowsPagesAndReturnsTheSelectedRow()
