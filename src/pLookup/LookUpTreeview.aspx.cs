@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using IBatisNet.DataAccess;
 using CoreNET.Common;
-using CoreNET.Transaction;
-using Talteno.Valid49.UI;
-using Talteno.Valid49.Helper;
 using Talteno.Valid49;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,10 +15,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using CoreNET.Common.Base;
 using CoreNET.Common.UI;
-using CoreNET.Common.Utils;
-using Talteno.Valid49.Helper;
 using Talteno.Valid49.BO;
-using Talteno.Valid49.UI;
 
 public partial class pLookUp_LookUpTreeview : System.Web.UI.Page
 {
