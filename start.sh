@@ -10,6 +10,8 @@ mkdir -p src/Tempdb "$RUN"
 [ -f src/App_Data/lookup.db ] || sqlite3 src/App_Data/lookup.db < src/App_Data/schema.sql
 [ -f "$RUN/nginx.pid" ] && kill "$(cat "$RUN/nginx.pid")" 2>/dev/null || true
 pkill -f "fastcgi-mono-server4.exe /applications=/:$PWD/src/" || true
+up() { (exec 3<>/dev/tcp/127.0.0.1/$((PORT + 1))) 2>/dev/null; }
+for i in $(seq 30); do up || break; sleep 1; done
 cat > "$RUN/nginx.conf" <<CONF
 pid $RUN/nginx.pid;
 error_log $RUN/nginx.log;
@@ -30,4 +32,5 @@ http {
 CONF
 MONO_IOMAP=all nohup fastcgi-mono-server4 /applications=/:$PWD/src/ /socket=tcp:127.0.0.1:$((PORT + 1)) > "$RUN/fastcgi.log" 2>&1 &
 nginx -c "$RUN/nginx.conf"
+for i in $(seq 60); do up && break; sleep 1; done
 echo "Serving http://127.0.0.1:$PORT/LookUp.aspx"
