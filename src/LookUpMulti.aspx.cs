@@ -168,7 +168,7 @@ public partial class LookUpMulti : System.Web.UI.Page
         }
         catch (Exception expp)
         {
-            ;
+            ulbl_Error.Text = UtilityUI.GetExceptionMessage(expp);
         }
     }
 
@@ -191,7 +191,7 @@ public partial class LookUpMulti : System.Web.UI.Page
         }
         catch (Exception expp)
         {
-            ;
+            ulbl_Error.Text = UtilityUI.GetExceptionMessage(expp);
         }
     }
 
@@ -200,7 +200,7 @@ public partial class LookUpMulti : System.Web.UI.Page
         ArrayList arrScript = new ArrayList();
             
 
-        ArrayList al = (ArrayList)Session["LOOKUPROW"];
+        ArrayList al = (ArrayList)Session["LOOKUPROW"] ?? new ArrayList();
         string key = "";
         string value = "";
 

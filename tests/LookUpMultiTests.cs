@@ -42,4 +42,14 @@ public class LookUpMultiTests
         b.Post("", "", "ubtn_Select", "Select");
         Assert.Contains("ret[2] = 'Item 12'; ret[3] = 'A12';", b.Html);
     }
+
+    [Fact]
+    public void SelectAfterAFailedBindReturnsBlanks()
+    {
+        Browser b = new Browser();
+        b.Get("LookUpMulti.aspx?stmt=NONE&RET1=1&PKRET2=0");
+        Assert.Contains("is not defined", b.Html);
+        b.Post("", "", "ubtn_Select", "Select");
+        Assert.Contains("ret[1] = ''; ret[2] = '';", b.Html);
+    }
 }

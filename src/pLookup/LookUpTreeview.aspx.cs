@@ -76,9 +76,9 @@ public partial class pLookUp_LookUpTreeview : System.Web.UI.Page
                         {
                             dataCtrl = (IDataControl)listCtrl[i];
 
-                            string txt = (string)dataCtrl.GetValue(key[0]);
-                            string desc = (string)dataCtrl.GetValue(key[3]);
-                            string desc2 = (string)dataCtrl.GetValue(key[4]);
+                            string txt = Convert.ToString(dataCtrl.GetValue(key[0]));
+                            string desc = Convert.ToString(dataCtrl.GetValue(key[3]));
+                            string desc2 = Convert.ToString(dataCtrl.GetValue(key[4]));
                             dataCtrl.SetValue(key[0], txt.Trim() + "-" + desc.Trim() + "-" + desc2.Trim());
                         }
                         catch (Exception)
