@@ -108,11 +108,11 @@ public partial class Help : System.Web.UI.Page
 
             if (Request.Params.GetKey(i).StartsWith("RET"))
             {
-                int v3 = (int.Parse(Request.Params[i]));
+                int cellIndex = int.Parse(Request.Params[i]);
             }
             else if (Request.Params.GetKey(i).StartsWith("PKRET"))
             {
-                int v3 = (int.Parse(Request.Params[i]));
+                int keyIndex = int.Parse(Request.Params[i]);
             }
         }
         UtilityUI.GenerateReturnJavaScript(System.Web.HttpContext.Current, arrScript);

@@ -128,11 +128,11 @@ public partial class LookUp : System.Web.UI.Page
 
             if (Request.Params.GetKey(i).StartsWith("RET"))
             {
-                int v3 = (int.Parse(Request.Params[i]));
-                arrScript.Add(UtilityUI.GenerateVariableJS(ugvw_LookUp.SelectedRow.Cells[v3].Text, i));
+                int cellIndex = int.Parse(Request.Params[i]);
+                arrScript.Add(UtilityUI.GenerateVariableJS(ugvw_LookUp.SelectedRow.Cells[cellIndex].Text, i));
             } else if (Request.Params.GetKey(i).StartsWith("PKRET")) {
-                int v3 = (int.Parse(Request.Params[i]));
-                arrScript.Add(UtilityUI.GenerateVariableJS(ugvw_LookUp.SelectedDataKey.Values[v3].ToString(), i));
+                int keyIndex = int.Parse(Request.Params[i]);
+                arrScript.Add(UtilityUI.GenerateVariableJS(ugvw_LookUp.SelectedDataKey.Values[keyIndex].ToString(), i));
             }            
         }
         UtilityUI.GenerateReturnJavaScript(System.Web.HttpContext.Current, arrScript);

@@ -222,12 +222,12 @@ public partial class LookUpMulti : System.Web.UI.Page
         {
             if (Request.Params.GetKey(i).StartsWith("RET"))
             {
-                int v3 = (int.Parse(Request.Params[i]));
+                int cellIndex = int.Parse(Request.Params[i]);
                 arrScript.Add(UtilityUI.GenerateVariableJS(value, i));
             }
             else if (Request.Params.GetKey(i).StartsWith("PKRET"))
             {
-                int v3 = (int.Parse(Request.Params[i]));
+                int keyIndex = int.Parse(Request.Params[i]);
                 arrScript.Add(UtilityUI.GenerateVariableJS(key, i));
             }
         }
