@@ -55,7 +55,7 @@ public partial class Help : System.Web.UI.Page
             }
 
             object[] resData = dao.ExecuteQuery(
-                (string)Request.Params["stmt"], htParameters);
+                Request.Params["stmt"], htParameters);
       
         }
         catch (Exception)

@@ -34,7 +34,7 @@ public partial class LookUp : System.Web.UI.Page
         IDaoManager daoManager = DaoManager.GetInstance();
         ILookupDao dao = daoManager.GetDao(typeof(ILookupDao)) as ILookupDao;
 
-        urpt_Parameters.DataSource = dao.QueryParameters((string)Request.Params["stmt"]);
+        urpt_Parameters.DataSource = dao.QueryParameters(Request.Params["stmt"]);
         urpt_Parameters.DataBind();
     }
 
@@ -59,7 +59,7 @@ public partial class LookUp : System.Web.UI.Page
             }
 
             object[] resData = dao.ExecuteQuery(
-                (string)Request.Params["stmt"], htParameters);
+                Request.Params["stmt"], htParameters);
             CoreNET.Common.UI.Utility.GridViewHelper.CreateColumn(ugvw_LookUp, (System.Data.DataTable)resData[0]);
             ugvw_LookUp.DataSource = (System.Data.DataTable)resData[0];
             if (!resData[1].ToString().Equals(""))

@@ -37,7 +37,7 @@ public partial class LookUpMulti : System.Web.UI.Page
         IDaoManager daoManager = DaoManager.GetInstance();
         ILookupDao dao = daoManager.GetDao(typeof(ILookupDao)) as ILookupDao;
 
-        urpt_Parameters.DataSource = dao.QueryParameters((string)Request.Params["stmt"]);
+        urpt_Parameters.DataSource = dao.QueryParameters(Request.Params["stmt"]);
         urpt_Parameters.DataBind();
     }
 
@@ -67,7 +67,7 @@ public partial class LookUpMulti : System.Web.UI.Page
             }
 
             object[] resData = dao.ExecuteQuery(
-                (string)Request.Params["stmt"], htParameters);
+                Request.Params["stmt"], htParameters);
 
             DataTable dt = (DataTable)resData[0];
             
@@ -76,7 +76,7 @@ public partial class LookUpMulti : System.Web.UI.Page
                 //inform the value binded trough gridview column
                 GridViewHelper.CreateColumn(ugvw_LookUp, dt);
             }
-            ugvw_LookUp.DataSource = (DataTable)resData[0];
+            ugvw_LookUp.DataSource = dt;
             if (!resData[1].ToString().Equals(""))
             {
                 ugvw_LookUp.DataKeyNames =
@@ -93,7 +93,7 @@ public partial class LookUpMulti : System.Web.UI.Page
                 
                 BaseParameter param = new BaseParameter();
                 param.Key = ugvw_LookUp.DataKeys[i].Value.ToString();
-                param.Value = ugvw_LookUp.Rows[i].Cells[1].Text.ToString();
+                param.Value = ugvw_LookUp.Rows[i].Cells[1].Text;
                 listGrid.Add(param);
             }
             
@@ -248,8 +248,7 @@ public partial class LookUpMulti : System.Web.UI.Page
                 e.Row.Attributes.Add("onmouseover", "this.style.backgroundColor='SkyBlue'");
                 e.Row.Attributes.Add("onmouseout", "this.style.backgroundColor='White'");
                 CheckBox select = (CheckBox)(e.Row.FindControl("uchk_Pilih"));
-                String rowInd = e.Row.RowIndex + "";
-                select.ToolTip = rowInd;
+                select.ToolTip = e.Row.RowIndex.ToString();
             }
         }
         catch (Exception){;}

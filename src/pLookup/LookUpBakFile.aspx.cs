@@ -43,7 +43,7 @@ public partial class pLookup_LookUpBakFile : System.Web.UI.Page
             try
             {
                 LinkButton lb = (LinkButton)e.Row.FindControl("btnSelect");
-                lb.Attributes.Add("onclick", "javascript:GetRowValue('" + HttpUtility.JavaScriptStringEncode(((IDictionary)ugvw_LookUp.DataKeys[e.Row.RowIndex].Values)["Name"].ToString()) + "')");
+                lb.Attributes.Add("onclick", "javascript:GetRowValue('" + HttpUtility.JavaScriptStringEncode(ugvw_LookUp.DataKeys[e.Row.RowIndex].Values["Name"].ToString()) + "')");
             }
             catch (Exception expp)
             {

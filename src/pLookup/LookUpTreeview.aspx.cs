@@ -86,7 +86,7 @@ public partial class pLookUp_LookUpTreeview : System.Web.UI.Page
                         }
                     }
 
-                    bool isParent = Request.Params["Parent"] == null ? true : false;
+                    bool isParent = Request.Params["Parent"] == null;
                     UtilityUI.BindChild(key, TreeView1, listCtrl, isParent);
                 }
                 catch (Exception exp)
@@ -108,7 +108,7 @@ public partial class pLookUp_LookUpTreeview : System.Web.UI.Page
         String id = TreeView1.SelectedValue;
 
         // ambil tipe bank yg dipilih
-        string[] text = id.ToString().Split('-');
+        string[] text = id.Split('-');
         String reqLevel = Request.Params["Level"];
         if (reqLevel == null)
             reqLevel = "D";
@@ -120,8 +120,7 @@ public partial class pLookUp_LookUpTreeview : System.Web.UI.Page
             ArrayList arr = new ArrayList();
 
             #region Client Script
-            var browser = Request.Browser;
-            var browserType = browser.Browser; 
+            string browserType = Request.Browser.Browser;
 
             if (browserType == "IE")
             {
