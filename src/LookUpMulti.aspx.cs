@@ -151,7 +151,7 @@ public partial class LookUpMulti : System.Web.UI.Page
         ArrayList arrScript = new ArrayList();
         UtilityUI.GenerateReturnJavaScript(System.Web.HttpContext.Current, arrScript);
     }
-    // Toolfip to hold number of selected-row checkbox
+    // ToolTip holds number of selected-row checkbox
     public void uchk_Pilih_CheckedChanged(object sender, EventArgs e)
     {
         try
@@ -160,9 +160,9 @@ public partial class LookUpMulti : System.Web.UI.Page
             {
                 //get from session  
                 ArrayList al = (ArrayList)Session["LOOKUPROW"];
-                String param1 = ((CheckBox)sender).ToolTip;
+                String rowIndex = ((CheckBox)sender).ToolTip;
                 
-                BaseParameter baseParam = (BaseParameter)al[int.Parse(param1)];
+                BaseParameter baseParam = (BaseParameter)al[int.Parse(rowIndex)];
                 baseParam.Selected = ((CheckBox)sender).Checked;
             }
         }
@@ -183,9 +183,9 @@ public partial class LookUpMulti : System.Web.UI.Page
 
                 //get from session  
                 ArrayList al = (ArrayList)Session["LOOKUPROW"];
-                String param1 = select.ToolTip;
+                String rowIndex = select.ToolTip;
 
-                BaseParameter baseParam = (BaseParameter)al[int.Parse(param1)];
+                BaseParameter baseParam = (BaseParameter)al[int.Parse(rowIndex)];
                 baseParam.Selected = select.Checked;
             }
         }
